@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Adds no members, so it holds exactly the values of AuthProviderData.
+/// </summary>
+[Serializable]
+public class AuthPrividerData : AuthProviderData
+{
+
+}
