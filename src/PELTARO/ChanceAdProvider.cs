@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace PELTARO
 {
-	public class ChanceAdProvider : AdProviderInterstitial,AdProviderBase
+	public class ChanceAdProvider : AdProviderInterstitial,AdProviderVideo,AdProviderBase
 	{
         #region ADProviderBase
 

@@ -123,6 +123,11 @@ public class DummyAdProvider : AdProviderVideo, AdProviderInterstitial, AdProvid
 
     public void LoadInterstitial(string placement = null)
     {
+        m_editorAdUI.StartCoroutine(LoadAd(m_interstitialTime, () =>
+        {
+            m_isInterstitialReady = true;
+            OnInterstitialLoadComplete(true, M_InterstitialProvider.DummyAd, null);
+        }));
     }
 
     /// <summary>
@@ -142,7 +147,7 @@ public class DummyAdProvider : AdProviderVideo, AdProviderInterstitial, AdProvid
     {
         M_Logger.Log("Show EditorAd Intersititial");
         m_isInterstitialReady = false;
-        // After an interstitial the next time is 3 seconds ahead; after a video it is 10.
+        // After an interstitial or a wall the next time is 3 seconds ahead; after a video it is 10.
         m_interstitialTime = Time.time + 3f;
         // DisplayAD ignores the call while another ad is on screen. A Show made during that time
         // never raises its finished event.
@@ -155,6 +160,11 @@ public class DummyAdProvider : AdProviderVideo, AdProviderInterstitial, AdProvid
 
     public void LoadVideo(string placement = null)
     {
+        m_editorAdUI.StartCoroutine(LoadAd(m_videoTime, () =>
+        {
+            m_isVideoReady = true;
+            OnVideoLoadComplete(true, M_VideoProvider.DummyAd, null);
+        }));
     }
 
     public void ShowVideo(string placement = null)
@@ -171,10 +181,23 @@ public class DummyAdProvider : AdProviderVideo, AdProviderInterstitial, AdProvid
 
     public void LoadWall()
     {
+        m_editorAdUI.StartCoroutine(LoadAd(m_wallTime, () =>
+        {
+            m_isWallReady = true;
+            OnWallLoadComplete(true, M_WallProvider.DummyAd, null);
+        }));
     }
 
     public void ShowWall()
     {
+        M_Logger.Log("Show EditorAd Wall");
+        m_isWallReady = false;
+        m_wallTime = Time.time + 3f;
+        m_editorAdUI.DisplayAD("Wall", () =>
+        {
+            if (OnWallFinished != null)
+                OnWallFinished(true, null, 0);
+        });
     }
 
     public void GetWallReward()
@@ -183,6 +206,7 @@ public class DummyAdProvider : AdProviderVideo, AdProviderInterstitial, AdProvid
 
     public void SpendCurrency(int amount)
     {
+        OnWallRewardDelivered(true);
     }
 
 
