@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using System.Reflection;
+using PELTARO;
+using Xunit;
+
+public class ProviderReplyTests
+{
+    // The SDKs reach these callbacks by name, as Unity's messages do, private ones included.
+    static void Reply(object provider, string callback, params object[] args)
+    {
+        provider.GetType().GetMethod(callback, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(provider, args);
+    }
+
+    [Fact]
+    public void SDKReplies_BecomeMediationEvents()
+    {
+        var events = new List<string>();
+
+        var tapjoy = new TapjoyProvider();
+        tapjoy.OnWallFinished += (ok, currency, amount) => events.Add("wall " + ok + " " + currency + " " + amount);
+        tapjoy.OnWallRewardDelivered += ok => events.Add("spend " + ok);
+        tapjoy.HandleGetCurrencyBalanceResponse("Gems", 250);
+        tapjoy.HandleGetCurrencyBalanceResponseFailure("offline");
+        tapjoy.HandleSpendCurrencyResponse("Gems", 240);
+        tapjoy.HandleSpendCurrencyResponseFailure("offline");
+
+        var heyzap = new HeyzapProvider();
+        heyzap.OnVideoFinished += (ok, provider, tag) => events.Add(provider + " " + ok + " " + tag);
+        Reply(heyzap, "IncentivizedAdListener", "incentivized_result_complete", "level1");
+        Reply(heyzap, "IncentivizedAdListener", "incentivized_result_incomplete", "level2");
+        Reply(heyzap, "IncentivizedAdListener", "show", "level3");
+
+        var chance = new ChanceAdProvider();
+        chance.OnInterstitialLoadComplete += (ok, provider, extra) => events.Add("interstitial " + provider + " " + ok + " " + chance.IsInterstitialReady);
+        chance.OnVideoLoadComplete += (ok, provider, extra) => events.Add("video " + provider + " " + ok + " " + chance.isVideoReady());
+        Reply(chance, "onInterstitialReady", "");
+        Reply(chance, "onInterstitialFail", "");
+        Reply(chance, "onVideoCachedEvent");
+
+        Assert.Equal(new[]
+        {
+            "wall True Gems 250", "wall False Gems 0", "spend True", "spend False",
+            "Heyzap True level1", "Heyzap False level2",
+            "interstitial Chance True True", "interstitial Chance False False", "video Chance True True",
+        }, events);
+    }
+}
