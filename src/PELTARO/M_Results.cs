@@ -12,74 +12,65 @@ namespace PELTARO
         }
     }
 
-    public class M_VideoLoadResult
+    /// <summary>
+    /// What a provider reported; Error is null on success.
+    /// </summary>
+    public class M_Result<TProvider>
     {
-        public M_VideoProvider Provider;
+        public TProvider Provider;
         public M_Error Error;
 
-        public M_VideoLoadResult(M_VideoProvider provider, M_Error error = null)
+        protected M_Result(TProvider provider, M_Error error)
         {
             Provider = provider;
             Error = error;
         }
     }
 
-    public class M_InterstitialLoadResult
+    public class M_VideoLoadResult : M_Result<M_VideoProvider>
     {
-        public M_InterstitialProvider Provider;
-        public M_Error Error;
-
-        public M_InterstitialLoadResult(M_InterstitialProvider provider, M_Error error = null)
+        public M_VideoLoadResult(M_VideoProvider provider, M_Error error = null) : base(provider, error)
         {
-            Provider = provider;
-            Error = error;
         }
     }
 
-    public class M_VideoFinishResult
+    public class M_InterstitialLoadResult : M_Result<M_InterstitialProvider>
     {
-        public M_VideoProvider Provider;
-        public M_Error Error;
+        public M_InterstitialLoadResult(M_InterstitialProvider provider, M_Error error = null) : base(provider, error)
+        {
+        }
+    }
+
+    public class M_VideoFinishResult : M_Result<M_VideoProvider>
+    {
         public string Extra;
 
-        public M_VideoFinishResult(M_VideoProvider provider, string extra)
-            : this(provider, null, extra)
+        public M_VideoFinishResult(M_VideoProvider provider, string extra) : this(provider, null, extra)
         {
         }
 
-        public M_VideoFinishResult(M_VideoProvider provider, M_Error error, string extra)
+        public M_VideoFinishResult(M_VideoProvider provider, M_Error error, string extra) : base(provider, error)
         {
-            Provider = provider;
-            Error = error;
             Extra = extra;
         }
     }
 
-    public class M_InterstitialFinishResult
+    public class M_InterstitialFinishResult : M_Result<M_InterstitialProvider>
     {
-        public M_InterstitialProvider Provider;
-        public M_Error Error;
-
-        public M_InterstitialFinishResult(M_InterstitialProvider provider, M_Error error = null)
+        public M_InterstitialFinishResult(M_InterstitialProvider provider, M_Error error = null) : base(provider, error)
         {
-            Provider = provider;
-            Error = error;
         }
     }
 
-    public class M_WallFinishResult
+    public class M_WallFinishResult : M_Result<M_WallProvider>
     {
-        public M_WallProvider Provider;
         public string CurrencyName;
         public int CurrencyQuantity;
-        public M_Error Error;
 
-        public M_WallFinishResult(M_WallProvider provider, string currencyName, int currencyQuantity, M_Error error = null)
+        public M_WallFinishResult(M_WallProvider provider, string currencyName, int currencyQuantity, M_Error error = null) : base(provider, error)
         {
-            Provider = provider;
             CurrencyName = currencyName;
             CurrencyQuantity = currencyQuantity;
-            Error = error;
         }
     }
 
