@@ -68,7 +68,8 @@ public class GameFPS : MonoBehaviour
     {
         m_updateCount = 0;
         m_time = 0f;
-        GameUtils.SetEnable(m_label.gameObject, m_enablePrint);
+        if (m_label != null)
+            GameUtils.SetEnable(m_label.gameObject, m_enablePrint);
     }
 
     private void LateUpdate()
@@ -82,7 +83,8 @@ public class GameFPS : MonoBehaviour
 
     private void RefreshFPS()
     {
-        GameUtils.SetEnable(m_label.gameObject, m_enablePrint);
+        if (m_label != null)
+            GameUtils.SetEnable(m_label.gameObject, m_enablePrint);
         // For example, 20 frames over 0.32 s gives 62.5 fps. Dividing by the actual elapsed time,
         // not by 0.3, corrects for overshoot. m_time is at least 0.3 here, so the division never
         // divides by zero.

@@ -41,12 +41,18 @@ public class StartTests
     }
 
     [Fact]
-    public void GameFPS_Shows60At60Frames_AveragesItsLast60Samples_AndASecondOneRemovesItself()
+    public void GameFPS_Shows60At60Frames_EvenWithNoLabel_AveragesItsLast60Samples_AndASecondOneRemovesItself()
     {
         GameFPS fps = NewMeter();
         GameFPS second = NewMeter();
         Assert.Same(fps, GameFPS.Instance);
 
+        // With no label the meter still measures.
+        UILabel label = fps.m_label;
+        fps.m_label = null;
+        Player.Tick(0.35f);
+        Assert.Equal(2.86f, fps.CurrentFPS, 2);
+        fps.m_label = label;
         Player.Tick(0.35f);
         Assert.Equal("2.9 fps", fps.m_label.text);
         Frames.Run(18.5f);
