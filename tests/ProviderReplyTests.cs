@@ -36,12 +36,31 @@ public class ProviderReplyTests
         Reply(chance, "onInterstitialReady", "");
         Reply(chance, "onInterstitialFail", "");
         Reply(chance, "onVideoCachedEvent");
+        // A shown ad is used up: closing or finishing it clears readiness.
+        chance.OnInterstitialFinished += (ok, provider, extra) => events.Add("closed " + provider + " " + chance.IsInterstitialReady);
+        chance.OnVideoFinished += (ok, provider, extra) => events.Add("played " + provider + " " + chance.isVideoReady());
+        Reply(chance, "onInterstitialReady", "");
+        Reply(chance, "onInterstitialAdClose", "");
+        Reply(chance, "onVideoFinishedEvent", true);
+
+        var admob = new AdMobProvider();
+        admob.OnInterstitialFinished += (ok, provider, extra) => events.Add("closed " + provider + " " + admob.IsInterstitialReady);
+        Reply(admob, "HandleOnInterstitialLoaded", null, System.EventArgs.Empty);
+        Reply(admob, "HandleOnInterstitialClosed", null, System.EventArgs.Empty);
+
+        // Meizu's interstitial finishes when it closes, not when it shows.
+        var meizu = new MeizuProvider();
+        meizu.OnInterstitialFinished += (ok, provider, extra) => events.Add("closed " + provider);
+        Reply(meizu, "onInterstitialShow", "");
+        Reply(meizu, "onInterstitialAdClose", "");
 
         Assert.Equal(new[]
         {
             "wall True Gems 250", "wall False Gems 0", "spend True", "spend False",
             "Heyzap True level1", "Heyzap False level2",
             "interstitial Chance True True", "interstitial Chance False False", "video Chance True True",
+            "interstitial Chance True True", "closed Chance False", "played Chance False",
+            "closed AdMob False", "closed Meizu",
         }, events);
     }
 }

@@ -25,8 +25,7 @@ namespace PELTARO
 
         #region ADProviderInterstitial
         /// <summary>
-        /// Set only by the loaded callback and never cleared here, so once it is true it stays true
-        /// after the ad is shown.
+        /// Set by the loaded callback and cleared when the shown ad closes.
         /// </summary>
         private bool _IsInterstitialReady = false;
 
@@ -67,6 +66,7 @@ namespace PELTARO
         /// </summary>
         void HandleOnInterstitialClosed(object sender, EventArgs args)
         {
+            _IsInterstitialReady = false;
             OnInterstitialFinished(true, M_InterstitialProvider.AdMob,null);
         }
         

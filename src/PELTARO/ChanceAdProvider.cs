@@ -22,7 +22,7 @@ namespace PELTARO
 
         #region ADProviderInterstitial
         /// <summary>
-        /// Cleared only on a failure callback; a close does not reset it.
+        /// Cleared on a failure callback and when the shown ad closes.
         /// </summary>
         private bool _IsInterstitialReady = false;
 
@@ -49,6 +49,7 @@ namespace PELTARO
 
         private void onInterstitialAdClose(string message)
         {
+            _IsInterstitialReady = false;
             OnInterstitialFinished(true, M_InterstitialProvider.Chance, null);
         }
 
@@ -107,8 +108,7 @@ namespace PELTARO
         }
 
         /// <summary>
-        /// Becomes true once video is cached and is never reset in this class, even after the video
-        /// finishes.
+        /// Becomes true once video is cached; the finished event clears it.
         /// </summary>
         private void onVideoCachedEvent()
         {
@@ -122,6 +122,7 @@ namespace PELTARO
         /// </summary>
         private void onVideoFinishedEvent(bool succeed)
         {
+            _IsVideoReady = false;
             OnVideoFinished(succeed, M_VideoProvider.Chance,null);
         }
 

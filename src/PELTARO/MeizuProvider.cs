@@ -39,12 +39,10 @@ namespace PELTARO
 		}
 
 		/// <summary>
-		/// The show message is treated as a close. Subscribers get OnInterstitialFinished(true) as
-		/// soon as the ad appears, and the close message raises it too.
+		/// Showing raises no event. Completion is reported only when the ad closes.
 		/// </summary>
 		private void onInterstitialShow(string message)
 		{
-			onInterstitialAdClose(string.Empty);
 		}
 
 		private void onInterstitialReady(string message)
