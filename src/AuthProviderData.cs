@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using System.Xml.Xsl;
-using System.Xml.Schema;
-using System.Security;
-using System.Xml.XPath;
 
 [Serializable]
 public class AuthProviderData
