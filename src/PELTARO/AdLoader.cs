@@ -211,9 +211,6 @@ namespace PELTARO
             this.onLoadCompleteHandler( succeed, pe );
         }
 
-        
-        static Action<bool,TENUM> sy;
-
 
         //{ 该函数是通过反射来的 }
         public static T GetProvider( TENUM ptype )
