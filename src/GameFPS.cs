@@ -88,7 +88,7 @@ public class GameFPS : MonoBehaviour
         // For example, 20 frames over 0.32 s gives 62.5 fps. Dividing by the actual elapsed time,
         // not by 0.3, corrects for overshoot. m_time is at least 0.3 here, so the division never
         // divides by zero.
-        CurrentFPS = (float)m_updateCount / m_time;
+        CurrentFPS = m_updateCount / m_time;
         m_time = 0f;
         m_updateCount = 0;
         m_savedFPS.Enqueue(CurrentFPS);
