@@ -112,7 +112,6 @@ public class GameChannelMgr
         // The item file name comes from the channel config, so each sub channel can load its own
         // item list.
         m_iapItems = GameUtils.DeserializeJsonFile<List<IapItemVO>>("Settings/" + IapItemFileName);
-        string[] IapItemIDs = this.IapItemIDs;
         // IDs are paired with items by position. With 5 items and 3 IDs, items 3 and 4 keep
         // whatever m_smsId the JSON gave them, and extra IDs are ignored.
         for (int i = 0; i < m_iapItems.Count; i++)
