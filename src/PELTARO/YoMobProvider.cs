@@ -83,7 +83,7 @@ namespace PELTARO
 
         public void ShowVideo(string placement = null)
         {
-            var placementid = getPlacement(placement, true);
+            getPlacement(placement, true);
         }
 
 		string getPlacement (string placement,bool isvideo)
